@@ -1,0 +1,12 @@
+using UnityEngine;
+
+/// <summary>
+/// Shown dish result with its picture and text.
+/// </summary>
+[CreateAssetMenu(fileName = "New Result Dish", menuName = "Scriptable Object/ResultDish", order = 1)]
+public class ResultDish : ScriptableObject
+{
+    public string dishName;
+    public Sprite sprite;
+    public string description;
+}

@@ -1,0 +1,24 @@
+using UnityEngine;
+
+public class StopButtonScript : MonoBehaviour
+{
+    // Start is called before the first frame update
+    void Start()
+    {
+        
+    }
+
+    // Update is called once per frame
+    void Update()
+    {
+        
+    }
+
+    /// <summary>
+    /// Only logs the click.
+    /// </summary>
+    private void OnMouseDown()
+    {
+        Debug.Log("Click");
+    }
+}
