@@ -39,6 +39,7 @@ public static class Scenes
         Buttons.Clear();
         Engine.Register(0, Menu);
         Engine.Register(1, Order);
+        Engine.Register(2, Forest);
     }
 
     static void Menu()
@@ -70,6 +71,74 @@ public static class Scenes
         var images = Enumerable.Range(1, 3).Select(i => Add<Image>(Obj("Ingredient " + i, i - 2, 2, panel))).ToArray();
         Cook(Add<IngredientsController>(Obj("Ingredients"), "dishes", Dishes.ToList(), "ingredientImages", images));
         Dialogue(managers, Button("Next", 6, -4, ui.LoadForestScene, false), panel, Obj("DishTab", 0, 2, null, false));
+    }
+
+    static void Forest()
+    {
+        var managers = Obj("Managers");
+        var ui = Music(managers, true);
+        var player = Obj("Player");
+        player.tag = "Player";
+        player.AddComponent<Player>();
+        player.AddComponent<Rigidbody2D>();
+        player.AddComponent<Collider2D>();
+        player.AddComponent<SpriteRenderer>();
+        var controller = player.AddComponent<PlayerController>();
+        controller.speed = 3;
+        controller.animator = player.AddComponent<Animator>();
+        controller.anfas = new Sprite("player front");
+        controller.back = new Sprite("player back");
+        controller.right = new Sprite("player right");
+        controller.left = new Sprite("player left");
+        controller.stepsClips = new[] { new AudioClip("step 1", 0.3f), new AudioClip("step 2", 0.3f) };
+        controller.stepsAudio = player.AddComponent<AudioSource>();
+        var inventory = player.AddComponent<Inventory>();
+        var slots = Obj("InventoryPanel", 0, -6);
+        inventory.slots = Enumerable.Range(1, 8).Select(i => Obj("Slot " + i, i - 4.5f, -6, slots)).ToArray();
+        inventory.isFool = new bool[8];
+        var sounds = Obj("PlayerAudioSource");
+        sounds.tag = "PlayerAudioSource";
+        sounds.AddComponent<AudioSource>();
+
+        // One prefab for each ingredient that the dishes name; the points are the three recipe
+        // items' and one for each decoy left over.
+        var spawner = Obj("SpawnPoint").AddComponent<SpawnPoint>();
+        spawner.itemList = Recipes.SelectMany(recipe => recipe).Distinct().Select(item =>
+        {
+            var icon = Obj("Icon " + item);
+            Add<Image>(icon).sprite = new Sprite(item);
+            Engine.Prefab(icon);
+            var prefab = Obj(item);
+            Add<SpriteRenderer>(prefab).sprite = new Sprite(item);
+            prefab.AddComponent<Collider2D>().isTrigger = true;
+            var ingredient = prefab.AddComponent<Ingredient>();
+            ingredient.itemName = item;
+            ingredient.pickUpClip = new AudioClip("pickup " + item, 0.4f);
+            ingredient.slotButton = icon;
+            Engine.Prefab(prefab);
+            return ingredient;
+        }).ToList();
+        spawner.spawnPointsList = Enumerable.Range(0, spawner.itemList.Count)
+            .Select(i => Obj("Point " + (i + 1), -8 + 4 * (i % 5), i < 5 ? 4 : -4)).ToList();
+
+        var end = Obj("EndPanel", 0, 0, null, false);
+        Button("ToKitchen", 0, 0, ui.LoadReceiveScene, true, end);
+        var timer = Obj("Timer", 7, 4);
+        Add<CoroutineTimer>(timer, "time", 40f, "timerImage", Add<Image>(Obj("TimerImage", 6, 4, timer)),
+            "timerText", Label("TimerText", timer), "TargetObj", player, "endPanel", end, "audioClip", new AudioClip("hurry up", 1.5f));
+
+        var camera = Obj("Main Camera");
+        camera.transform.position = new Vector3(0, 0, -10);
+        camera.AddComponent<Camera>();
+        Add<CameraController>(camera, "player", player.transform, "leftLimit", -15f, "rightLimit", 15f, "upLimit", 10f, "downLimit", -10f);
+
+        var hint = Obj("Hint", 0, 3, null, false);
+        Label("HintText", hint, "Bring the three ingredients of the order.");
+        Add<HintShower>(managers, "hint", hint);
+        var stop = Obj("Stop", 14, 9);
+        Add<SpriteRenderer>(stop).sprite = new Sprite("stop");
+        stop.AddComponent<Collider2D>();
+        stop.AddComponent<StopButtonScript>();
     }
 
     static void Visitors()
