@@ -3,6 +3,7 @@ using System.Collections.Generic;
 using System.Linq;
 using UnityEngine;
 using UnityEngine.UI;
+using TMPro;
 
 /// <summary>
 /// Builds the scenes that the engine would load, by build index: 0 menu, 1 order, 2 forest,
@@ -40,6 +41,8 @@ public static class Scenes
         Engine.Register(0, Menu);
         Engine.Register(1, Order);
         Engine.Register(2, Forest);
+        Engine.Register(3, Receive);
+        Engine.Register(4, Final);
     }
 
     static void Menu()
@@ -139,6 +142,50 @@ public static class Scenes
         Add<SpriteRenderer>(stop).sprite = new Sprite("stop");
         stop.AddComponent<Collider2D>();
         stop.AddComponent<StopButtonScript>();
+    }
+
+    static void Receive()
+    {
+        var managers = Obj("Managers");
+        Music(managers, true);
+        Voices(managers, false);
+        var game = Add<GameManager>(managers);
+        var levels = Add<LevelChanger>(managers);
+        Visitors();
+        Cook(null);
+        Add<DeliveryChecker>(managers);
+        var tab = Obj("DishTab", 0, 2, null, false);
+        // Each visitor's result dishes in the order of Result: Bad, Neutral, Good.
+        List<ResultDish> Results(int visitor) => new[] { "Bad", "Neutral", "Good" }.Select(grade => new ResultDish
+        {
+            dishName = $"{Dishes[visitor].dishName} ({grade})",
+            description = $"{Names[visitor]} gets a {grade.ToLower()} dish.",
+            sprite = new Sprite($"{Dishes[visitor].dishName} {grade}"),
+        }).ToList();
+        Add<DishTabManager>(managers, "dishName", Label("DishName", tab), "description", Label("Description", tab),
+            "dishImage", Add<Image>(Obj("DishImage", 0, 2, tab)), "knucklesResultDishes", Results(1), "tailsResultDishes", Results(2),
+            "eggmanResultDishes", Results(3), "janitorResultDishes", Results(0),
+            "star2", Obj("Star 2", 1, 1, tab, false), "star3", Obj("Star 3", 2, 1, tab, false));
+        Dialogue(managers, Button("Next", 6, -4, levels.SetNextLevel, false), null, tab);
+        Button("Retry", -6, -4, game.ChangeLevel);
+    }
+
+    static void Final()
+    {
+        var managers = Obj("Managers");
+        var ui = Music(managers, false);
+        Voices(managers, true);
+        Add<ScoreShower>(managers, "score", Add<TMP_Text>(Obj("Score", 0, 4)));
+        var cookBubble = Obj("CookBubble", 2, -1, null, false);
+        var playerBubble = Obj("PlayerBubble", -2, -1, null, false);
+        Add<CreditsManager>(managers, "cookSpeechBubble", cookBubble, "playerSpeechBubble", playerBubble,
+            "cookText", Label("CookText", cookBubble), "playerText", Label("PlayerText", playerBubble),
+            "cookPhrases", Lines("Cook: thank you for playing.", "Cook: made by the team.", "Cook: see you!"),
+            "playerPhrases", Lines("Player: thank you, cook!", "Player: bye!"));
+        var changer = Add<SceneChanger>(managers);
+        Button("Menu", -3, -4, ui.LoadMenuScene);
+        Button("Restart", 0, -4, () => changer.ChangeScene(0));
+        Button("Quit", 3, -4, ui.Quit);
     }
 
     static void Visitors()

@@ -1,5 +1,6 @@
 using System.Linq;
 using UnityEngine;
+using UnityEngine.SceneManagement;
 using UnityEngine.UI;
 using Xunit;
 
@@ -79,6 +80,8 @@ public class ForestTests
         Game.Do("wait 32");
         Assert.Equal("00 : 00", text.text);
         Assert.NotNull(Game.Find("EndPanel"));
+        Game.Do("click ToKitchen", "wait 1.1");
+        Assert.Equal(3, SceneManager.GetActiveScene().buildIndex);
     }
 
     [Fact]

@@ -30,6 +30,13 @@ static class Game
         foreach (var command in commands) Commands.Run(command);
     }
 
+    /// <summary>Each Space once the last voice has ended, then the voice of the last line.</summary>
+    public static void Talk(int spaces)
+    {
+        for (int i = 0; i < spaces; i++) Do("wait 2.1", "space");
+        Do("wait 2.1");
+    }
+
     public static GameObject Find(string name) => GameObject.Find(name);
 
     public static T Get<T>(string name) => GameObject.Find(name).GetComponent<T>();
