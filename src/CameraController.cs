@@ -34,7 +34,9 @@ public class CameraController : MonoBehaviour
     private void SetScreenClampOfset()
     {
         Vector3 m_SetClampToScreen = this.gameObject.GetComponent<Camera>().ViewportToWorldPoint(new Vector2(0, 0));
-        this.gameObject.GetComponent<Camera>().ViewportToWorldPoint(new Vector2(0.5f, 0.5f));
+        Vector3 centre = this.gameObject.GetComponent<Camera>().ViewportToWorldPoint(new Vector2(0.5f, 0.5f));
+        xSetClamp = centre.x - m_SetClampToScreen.x;
+        ySetClamp = centre.y - m_SetClampToScreen.y;
     }
 
     // Update is called once per frame
