@@ -67,7 +67,15 @@ public static class Commands
             Engine.Output($"nothing shown is named {name}");
             return;
         }
-        act(target);
+        try
+        {
+            act(target);
+        }
+        catch (Exception e)
+        {
+            // As the engine does, a script's exception is logged and the game goes on.
+            Engine.Output($"exception: {e}");
+        }
         Engine.Step();
     }
 }

@@ -9,6 +9,7 @@ Console.InputEncoding = Encoding.UTF8;
 Engine.Output = Console.WriteLine;
 Scenes.Register();
 Engine.LoadScene(0);
+Engine.Step();
 string line;
 while (!Engine.QuitRequested && (line = Console.ReadLine()) != null)
 {

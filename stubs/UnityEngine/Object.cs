@@ -27,7 +27,7 @@ namespace UnityEngine
         public static T Instantiate<T>(T original, Vector3 position, Quaternion rotation) where T : Object =>
             Engine.Copy(original, null, position);
 
-        public static void Destroy(Object obj) => Engine.Destroy(obj as GameObject ?? (obj as Component)?.gameObject);
+        public static void Destroy(Object obj) => Engine.Destroy(obj as GameObject);
 
         public static void DontDestroyOnLoad(Object target) =>
             (target as GameObject ?? (target as Component).gameObject).kept = true;
