@@ -69,10 +69,11 @@ public class DialogueManager : MonoBehaviour
 
                 CheckIfDialogueEnded();
 
-                visitorsText.text = currentShowedPhrase;
-                AudioManager.Instance.PlayVisitorPhrase();
-                visitorsSpeechBubble.SetActive(true);
-                cooksSpeechBubble.SetActive(false);
+                // Once the dialogue has ended, the cook's closing line goes to the cook.
+                (isDialogueAcitive ? visitorsText : cooksText).text = currentShowedPhrase;
+                if (isDialogueAcitive) AudioManager.Instance.PlayVisitorPhrase(); else AudioManager.Instance.PlayCookPhrase();
+                visitorsSpeechBubble.SetActive(isDialogueAcitive);
+                cooksSpeechBubble.SetActive(!isDialogueAcitive);
 
                 isCooksTurn = true;
             }

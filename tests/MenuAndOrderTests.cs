@@ -1,3 +1,4 @@
+using System.Collections.Generic;
 using System.Linq;
 using UnityEngine;
 using UnityEngine.SceneManagement;
@@ -84,6 +85,27 @@ public class MenuAndOrderTests
         Game.Do("wait 0.2");
         Assert.Null(Game.Find("IngredientsPanel"));
         Assert.Null(Game.Find("CookBubble"));
+    }
+
+    [Fact]
+    public void OrderDialogueThatEndsOnTheVisitorsTurnGivesTheOrderInTheCooksBubble()
+    {
+        Game.Start();
+        Engine.LoadScene(1);
+        var two = new Phrases { phrases = new List<string> { "Cook: one.", "Cook: two." } };
+        Engine.SetField(Cook.Instance, "phrasesArray", new[] { two, two, two, two });
+        Game.Do("wait 1.1");
+        Game.Talk(4);
+
+        int mark = Game.Lines.Count;
+        Game.Do("space");
+        Assert.NotNull(Game.Find("CookBubble"));
+        Assert.Equal("Соник! Чтобы в этот раз без ошибок! Принеси мне лук, сою и картошку.", Game.Get<Text>("CookText").text);
+        Assert.Null(Game.Find("VisitorBubble"));
+        Game.Do("wait 0.5");
+        Assert.True(Game.Count("plays on Cook", mark) > 0);
+        Assert.Equal(0, Game.Count("plays on Дворник(Clone)", mark));
+        Assert.NotNull(Game.Find("Next"));
     }
 
     [Fact]
