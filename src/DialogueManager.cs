@@ -26,7 +26,7 @@ public class DialogueManager : MonoBehaviour
     /// Starts false, so the visitor speaks after the opening cook line.
     /// </summary>
     private bool isCooksTurn;
-    private bool isDialogueAcitive;
+    private bool isDialogueActive;
 
     public static DialogueManager Instance => instance;
 
@@ -45,7 +45,7 @@ public class DialogueManager : MonoBehaviour
 
     void Update()
     {
-        if (Input.GetKeyDown(KeyCode.Space) && AudioManager.Instance.IsPhrasePlayingEnded && isDialogueAcitive)
+        if (Input.GetKeyDown(KeyCode.Space) && AudioManager.Instance.IsPhrasePlayingEnded && isDialogueActive)
         {
             if (isCooksTurn)
             {
@@ -70,10 +70,10 @@ public class DialogueManager : MonoBehaviour
                 CheckIfDialogueEnded();
 
                 // Once the dialogue has ended, the cook's closing line goes to the cook.
-                (isDialogueAcitive ? visitorsText : cooksText).text = currentShowedPhrase;
-                if (isDialogueAcitive) AudioManager.Instance.PlayVisitorPhrase(); else AudioManager.Instance.PlayCookPhrase();
-                visitorsSpeechBubble.SetActive(isDialogueAcitive);
-                cooksSpeechBubble.SetActive(!isDialogueAcitive);
+                (isDialogueActive ? visitorsText : cooksText).text = currentShowedPhrase;
+                if (isDialogueActive) AudioManager.Instance.PlayVisitorPhrase(); else AudioManager.Instance.PlayCookPhrase();
+                visitorsSpeechBubble.SetActive(isDialogueActive);
+                cooksSpeechBubble.SetActive(!isDialogueActive);
 
                 isCooksTurn = true;
             }
@@ -89,7 +89,7 @@ public class DialogueManager : MonoBehaviour
         if (currentShowedPhrase == "")
         {
             currentShowedPhrase = Cook.Instance.SayToPlayer();
-            isDialogueAcitive = false;
+            isDialogueActive = false;
 
             if (SceneManager.GetActiveScene().buildIndex == 1)
             {
@@ -134,7 +134,7 @@ public class DialogueManager : MonoBehaviour
         
         // Input is enabled only after the first cook phrase starts, so Space waits for its blips
         // to end.
-        isDialogueAcitive = true;
+        isDialogueActive = true;
     }
 
     /// <summary>
