@@ -28,15 +28,15 @@ public class CameraController : MonoBehaviour
 
     private void Start()
     {
-        SetScreenClampOfset();
+        SetScreenClampOffset();
     }
 
-    private void SetScreenClampOfset()
+    private void SetScreenClampOffset()
     {
-        Vector3 m_SetClampToScreen = this.gameObject.GetComponent<Camera>().ViewportToWorldPoint(new Vector2(0, 0));
+        Vector3 bottomLeft = this.gameObject.GetComponent<Camera>().ViewportToWorldPoint(new Vector2(0, 0));
         Vector3 centre = this.gameObject.GetComponent<Camera>().ViewportToWorldPoint(new Vector2(0.5f, 0.5f));
-        xSetClamp = centre.x - m_SetClampToScreen.x;
-        ySetClamp = centre.y - m_SetClampToScreen.y;
+        xSetClamp = centre.x - bottomLeft.x;
+        ySetClamp = centre.y - bottomLeft.y;
     }
 
     // Update is called once per frame
